@@ -8,6 +8,7 @@ namespace PromoStandards.InventoryService.Contract.v1
     {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.promostandards.org/WSDL/OrderShipmentNotificationService/1.0.0/", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://www.promostandards.org/WSDL/OrderShipmentNotificationService/1.0.0/")]
         public GetOrderShipmentNotificationRequest GetOrderShipmentNotificationRequest;
     }
     
@@ -17,6 +18,7 @@ namespace PromoStandards.InventoryService.Contract.v1
     {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.promostandards.org/WSDL/OrderShipmentNotificationService/1.0.0/", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://www.promostandards.org/WSDL/OrderShipmentNotificationService/1.0.0/")]
         public GetOrderShipmentNotificationResponse GetOrderShipmentNotificationResponse;
         
         public getOrderShipmentNotificationResponse1()
