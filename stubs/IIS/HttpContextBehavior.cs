@@ -1,6 +1,7 @@
 // Stand-in for IIS's ASP.NET compatibility mode (not the service's code). Mono's WCF ignores aspNetCompatibilityEnabled
 // and runs an operation where HttpContext.Current is null; this service behaviour, named in Web.config, sets it to the
-// request's own HttpContext for the length of each call, as IIS does.
+// request's own HttpContext for the length of each call, as IIS does; and Mono keeps one service instance for all calls
+// on a binding without sessions, where .NET makes one a call.
 using System;
 using System.Collections.ObjectModel;
 using System.Reflection;
@@ -27,8 +28,12 @@ namespace IISHost
         {
             foreach (ChannelDispatcher channel in host.ChannelDispatchers)
                 foreach (var endpoint in channel.Endpoints)
+                {
+                    // one service instance a call, as .NET gives on a binding without sessions (Mono shares one)
+                    endpoint.DispatchRuntime.InstanceContextProvider = null;
                     foreach (var operation in endpoint.DispatchRuntime.Operations)
                         operation.CallContextInitializers.Add(this);
+                }
         }
 
         public object BeforeInvoke(InstanceContext instanceContext, IClientChannel channel, Message message)
