@@ -239,7 +239,7 @@ namespace OrderShipmentNotification
                         {
                             complete = true,
                             ShipFromAddress = shipFromAddressArray,
-                            ShipToAddress = shipToAddressArray,
+                            ShipToAddress = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationShipToAddress[] { shipToAddressArray[count] },
                             shipmentDestinationType = shipmentDestinationTypeType.Commercial,
                             PackageArray = packageArray
                         };
