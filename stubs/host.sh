@@ -10,7 +10,7 @@ app=$root/src/OrderShipmentNotification
 scripts=("$app/App_Data/PromoStandard.sql")
 while [ $# -gt 0 ] && [ "$1" != "--" ]; do scripts+=("$(realpath "$1")"); shift; done
 [ $# -gt 0 ] && shift
-dotnet build -v q "$root/OrderShipmentNotification.slnx" > /dev/null || { echo "build failed" >&2; exit 1; }
+dotnet build -v q -nologo "$root/OrderShipmentNotification.slnx" || exit 1
 run=$(mktemp -d)
 trap 'kill $(jobs -p) 2>/dev/null; wait; rm -rf "$run"' EXIT
 dotnet "$root/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll" "${scripts[@]}" &
