@@ -13,6 +13,8 @@ namespace OrderShipmentNotification.Tests
         static readonly OrderShipmentNotificationService Service = new ChannelFactory<OrderShipmentNotificationService>(
             new BasicHttpBinding(), "http://127.0.0.1:8080/OrderShipmentNotification.svc").CreateChannel();
 
+        const string Database = "Data Source=127.0.0.1;User ID=promo;Password=promo";
+
         static GetOrderShipmentNotificationResponse Call(GetOrderShipmentNotificationRequestQueryType queryType, string reference,
             DateTime date = default(DateTime), string id = "buyer@example.com", string password = "secret", string wsVersion = "1.0.0")
         {
@@ -82,6 +84,23 @@ namespace OrderShipmentNotification.Tests
             Assert.Equal(new[] { "N\\A", "N\\A", "Reno", "NV", "89501" }, new[] { shipFrom.address1, shipFrom.address4, shipFrom.city, shipFrom.region, shipFrom.postalCode });
         }
 
+        [Fact]
+        public void PackageQueryFailure_GivesAGeneralError()
+        {
+            Execute("ALTER TABLE Packages RENAME COLUMN carrier TO carrierMissing");
+            try
+            {
+                var response = Call(GetOrderShipmentNotificationRequestQueryType.Item1, "PO-500");
+
+                Assert.Equal(999, response.errorMessage.code);
+                Assert.Null(response.OrderShipmentNotificationArray);
+            }
+            finally
+            {
+                Execute("ALTER TABLE Packages RENAME COLUMN carrierMissing TO carrier");
+            }
+        }
+
         [Theory]
         [InlineData("2.0.0", "buyer@example.com", "secret", GetOrderShipmentNotificationRequestQueryType.Item1, "PO-500", 115)]
         [InlineData("1.0.0", null, "secret", GetOrderShipmentNotificationRequestQueryType.Item1, "PO-500", 110)]
@@ -106,9 +125,19 @@ namespace OrderShipmentNotification.Tests
             Assert.Equal(new[] { "Order Shipment Notification [1.0.0]", "Authentication Credentials failed", "buyer@example.com", "127.0.0.1" }, LastLog());
         }
 
+        static void Execute(string sql)
+        {
+            using (var connection = new SqlConnection(Database))
+            using (var command = new SqlCommand(sql, connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
         static string[] LastLog()
         {
-            using (var connection = new SqlConnection("Data Source=127.0.0.1;User ID=promo;Password=promo"))
+            using (var connection = new SqlConnection(Database))
             using (var command = new SqlCommand("SELECT Web_Service, Logs, Parameters, CustomerEmail, IP_Source FROM tbl_zLogs ORDER BY id DESC", connection))
             {
                 connection.Open();

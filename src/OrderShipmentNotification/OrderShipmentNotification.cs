@@ -214,6 +214,7 @@ namespace OrderShipmentNotification
                         {
                            logE =  "Shipment Package Error : " + ex.Message.ToString();
                             packageArray = null;
+                            throw;
                         }
                     }
                     else
@@ -372,7 +373,7 @@ namespace OrderShipmentNotification
                 }
             }
             catch (Exception ex)
-            { }
+            { throw; }
             finally
             {
                 cmd.Dispose();
@@ -429,6 +430,7 @@ namespace OrderShipmentNotification
             catch (Exception ex)
             {
               Console.WriteLine("error : " + ex.Message.ToString());
+              throw;
             }
             finally
             {
@@ -476,6 +478,7 @@ namespace OrderShipmentNotification
             catch (Exception ex)
             {
                 Console.WriteLine("error : " + ex.Message.ToString());
+                throw;
             }
             finally
             {
