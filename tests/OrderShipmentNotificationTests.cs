@@ -105,7 +105,7 @@ namespace OrderShipmentNotification.Tests
         [InlineData("2.0.0", "buyer@example.com", "secret", GetOrderShipmentNotificationRequestQueryType.Item1, "PO-500", 115)]
         [InlineData("1.0.0", null, "secret", GetOrderShipmentNotificationRequestQueryType.Item1, "PO-500", 110)]
         [InlineData("1.0.0", "nobody@example.com", "secret", GetOrderShipmentNotificationRequestQueryType.Item1, "PO-500", 100)]
-        [InlineData("1.0.0", "buyer@example.com", "wrong", GetOrderShipmentNotificationRequestQueryType.Item1, "PO-500", 105)]
+        [InlineData("1.0.0", "buyer@example.com", "Secret", GetOrderShipmentNotificationRequestQueryType.Item1, "PO-500", 105)]
         [InlineData("1.0.0", "buyer@example.com", "secret", GetOrderShipmentNotificationRequestQueryType.Item4, "PO-500", 300)]
         [InlineData("1.0.0", "buyer@example.com", "secret", GetOrderShipmentNotificationRequestQueryType.Item1, "PO-900", 301)]
         public void Rejections_GiveTheirErrorCode(string wsVersion, string id, string password, GetOrderShipmentNotificationRequestQueryType queryType, string reference, int code)

@@ -66,7 +66,7 @@ namespace OrderShipmentNotification
                         throw new Exception(error.description);
                     }
 
-                    if (acc[0].Password != request.GetOrderShipmentNotificationRequest.password)
+                    if (!PasswordEquals(acc[0].Password, request.GetOrderShipmentNotificationRequest.password))
                     {
                         error.code = 105;
                         error.description = "Authentication Credentials failed";
@@ -300,6 +300,21 @@ namespace OrderShipmentNotification
                 return ipArray[0];
             }
         } 
+        #endregion
+
+
+        #region PASSWORD
+        // Compares in a time that does not tell where the two first differ.
+        static bool PasswordEquals(string stored, string given)
+        {
+            if (stored == null || given == null)
+                return stored == given;
+
+            int diff = stored.Length ^ given.Length;
+            for (int i = 0; i < given.Length; i++)
+                diff |= given[i] ^ (i < stored.Length ? stored[i] : 0);
+            return diff == 0;
+        }
         #endregion
 
 
