@@ -31,7 +31,7 @@ namespace OrderShipmentNotification
             GetOrderShipmentNotificationRequestQueryType query = request.GetOrderShipmentNotificationRequest.queryType; 
             DateTime dateShipment;
 
-            if(request.GetOrderShipmentNotificationRequest.shipmentDateTimeStamp.ToString().Split(' ').First() == "1/1/0001")
+            if(request.GetOrderShipmentNotificationRequest.shipmentDateTimeStamp.Date == DateTime.MinValue)
                 dateShipment = DateTime.Now;
             else
                 dateShipment = request.GetOrderShipmentNotificationRequest.shipmentDateTimeStamp;
