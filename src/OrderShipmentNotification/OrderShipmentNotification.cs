@@ -194,8 +194,8 @@ namespace OrderShipmentNotification
                             {
                                 packageArray[p] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackage()
                                     {
-                                        trackingNumber = pack.trackNumber.ToString(),
-                                        shipmentDate = DateTime.Parse(pack.shipmentdate.ToString()),
+                                        trackingNumber = pack.trackNumber,
+                                        shipmentDate = DateTime.Parse(pack.shipmentdate),
                                         dimUOM = dimUOMType.Inches,
                                         length = Convert.ToDecimal(pack.length),
                                         width = Convert.ToDecimal(pack.width),
@@ -212,7 +212,7 @@ namespace OrderShipmentNotification
                         }
                         catch (Exception ex)
                         {
-                           logE =  "Shipment Package Error : " + ex.Message.ToString();
+                           logE =  "Shipment Package Error : " + ex.Message;
                             packageArray = null;
                             throw;
                         }
@@ -269,7 +269,7 @@ namespace OrderShipmentNotification
                 if (error.code == 0)
                 {
                     error.code = 999;
-                    error.description = "General Error —— Contact the System Service Provider |||| " + ex.Message.ToString() + " ||| " + logE.ToString();
+                    error.description = "General Error —— Contact the System Service Provider |||| " + ex.Message + " ||| " + logE;
                     results.errorMessage = error;
                 }
 
@@ -342,7 +342,7 @@ namespace OrderShipmentNotification
                 Date_Created = DateTime.Now,
             });
 
-            db.SaveChanges(); ;
+            db.SaveChanges();
         }
 
         #endregion
@@ -444,7 +444,7 @@ namespace OrderShipmentNotification
             }
             catch (Exception ex)
             {
-              Console.WriteLine("error : " + ex.Message.ToString());
+              Console.WriteLine("error : " + ex.Message);
               throw;
             }
             finally
@@ -492,7 +492,7 @@ namespace OrderShipmentNotification
             }
             catch (Exception ex)
             {
-                Console.WriteLine("error : " + ex.Message.ToString());
+                Console.WriteLine("error : " + ex.Message);
                 throw;
             }
             finally
