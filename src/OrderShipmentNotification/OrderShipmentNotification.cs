@@ -23,7 +23,6 @@ namespace OrderShipmentNotification
             GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrder[] salesOrderArray;
             GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocation[] shipmentLocationArray;
             errorMessage error = new errorMessage();
-            string log = "";
             string logE = "";
             List<tbl_Customer> acc = null;
             string isSuccess = "Success";
@@ -41,8 +40,6 @@ namespace OrderShipmentNotification
                                                         request.GetOrderShipmentNotificationRequest.referenceNumber,
                                                         dateShipment,
                                                         query.ToString());
-
-            int cntPackage = 0;
 
             try
             {
@@ -91,11 +88,8 @@ namespace OrderShipmentNotification
                 }
 
                 int count = 0;
-                string acctno = "";
-                string reference = "";
-
-                acctno = acc[0].CustomerNumber;
-                reference = request.GetOrderShipmentNotificationRequest.referenceNumber;
+                string acctno = acc[0].CustomerNumber;
+                string reference = request.GetOrderShipmentNotificationRequest.referenceNumber;
                 List<usp_OrderShipmentNotification_Result> orderedItems = db.usp_OrderShipmentNotification(reference, dateShipment, query.ToString(), acctno).ToList();
 
                 if (orderedItems.Count == 0)
@@ -117,7 +111,7 @@ namespace OrderShipmentNotification
 
                 foreach (var orderitem in orderedItems)
                 {
-                    var fobData = getFOB(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber, acc[0].CustomerNumber).ToList();
+                    var fobData = getFOB(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber, acc[0].CustomerNumber);
 
                     GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationShipFromAddress[] shipFromAddressArray = 
                         new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationShipFromAddress[fobData.Count];
@@ -156,7 +150,7 @@ namespace OrderShipmentNotification
                             };
                     }
 
-                    var itemParam = getItemName(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber).ToList();
+                    var itemParam = getItemName(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber);
                     GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackageItem[] itemarray = 
                         new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackageItem[itemParam.Count];
                     if (itemParam.Count > 0)
@@ -179,8 +173,7 @@ namespace OrderShipmentNotification
                     }
 
 
-                    var package = getPackage(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber, acc[0].CustomerNumber).ToList();
-                    cntPackage = package.Count;
+                    var package = getPackage(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber, acc[0].CustomerNumber);
                     GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackage[] packageArray = 
                         new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackage[package.Count];
                    
@@ -387,8 +380,6 @@ namespace OrderShipmentNotification
                     }
                 }
             }
-            catch (Exception ex)
-            { throw; }
             finally
             {
                 cmd.Dispose();
