@@ -14,7 +14,7 @@ namespace OrderShipmentNotification
     public class OrderShipmentNotif : OrderShipmentNotificationService
     {
         PromoStandardEntities db = new PromoStandardEntities();
-        CustomerHandler db1 = new CustomerHandler();
+        CustomerHandler customerDb = new CustomerHandler();
 
         public getOrderShipmentNotificationResponse1 getOrderShipmentNotification(getOrderShipmentNotificationRequest1 request)
         {
@@ -25,7 +25,7 @@ namespace OrderShipmentNotification
             errorMessage error = new errorMessage();
             string logE = "";
             List<tbl_Customer> acc = null;
-            string isSuccess = "Success";
+            string logResult = "Success";
 
             GetOrderShipmentNotificationRequestQueryType query = request.GetOrderShipmentNotificationRequest.queryType; 
             DateTime dateShipment;
@@ -54,7 +54,7 @@ namespace OrderShipmentNotification
                 // check ID
                 if (request.GetOrderShipmentNotificationRequest.id != null)
                 {
-                    acc = db1.tbl_Customer.Where(c => c.Email == request.GetOrderShipmentNotificationRequest.id).ToList();
+                    acc = customerDb.tbl_Customer.Where(c => c.Email == request.GetOrderShipmentNotificationRequest.id).ToList();
                     if (acc.Count == 0)
                     {
                         error.code = 100;
@@ -150,13 +150,13 @@ namespace OrderShipmentNotification
                             };
                     }
 
-                    var itemParam = getItemName(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber);
+                    var items = getItemName(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber);
                     GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackageItem[] itemarray = 
-                        new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackageItem[itemParam.Count];
-                    if (itemParam.Count > 0)
+                        new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackageItem[items.Count];
+                    if (items.Count > 0)
                     {
                         int l = 0;
-                        foreach (var item in itemParam)
+                        foreach (var item in items)
                         {
                             itemarray[l] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackageItem()
                                 {
@@ -173,17 +173,17 @@ namespace OrderShipmentNotification
                     }
 
 
-                    var package = getPackage(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber, acc[0].CustomerNumber);
+                    var packages = getPackage(orderitem.SalesOrderArray, orderitem.purchaseOrderNumber, acc[0].CustomerNumber);
                     GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackage[] packageArray = 
-                        new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackage[package.Count];
+                        new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackage[packages.Count];
                    
-                    if (package.Count > 0)
+                    if (packages.Count > 0)
                     {
                         try
                         {
 
                             int p = 0;
-                            foreach (var pack in package)
+                            foreach (var pack in packages)
                             {
                                 packageArray[p] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackage()
                                     {
@@ -266,10 +266,10 @@ namespace OrderShipmentNotification
                     results.errorMessage = error;
                 }
 
-                isSuccess = ex.Message;
+                logResult = ex.Message;
             }
 
-            InsertLogs("Order Shipment Notification [1.0.0]", isSuccess, strRequest, request.GetOrderShipmentNotificationRequest.id);
+            InsertLogs("Order Shipment Notification [1.0.0]", logResult, strRequest, request.GetOrderShipmentNotificationRequest.id);
 
             db.Dispose();
 
@@ -323,9 +323,9 @@ namespace OrderShipmentNotification
         public void InsertLogs(string webservice, string logs, string param, string email)
         {
 
-            var logsT = db.Set<tbl_zLogs>();
+            var logsTable = db.Set<tbl_zLogs>();
 
-            logsT.Add(new tbl_zLogs()
+            logsTable.Add(new tbl_zLogs()
             {
                 Web_Service = webservice,
                 Logs = logs,
